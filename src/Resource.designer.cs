@@ -1,0 +1,6 @@
+namespace DalnoRia
+{
+    public class Resource : _Microsoft.Android.Resource.Designer.ResourceConstant
+    {
+    }
+}
