@@ -1,14 +1,8 @@
 using Android.App;
-using Android.Views;
 using Android.Webkit;
-using System.Diagnostics;
-using Android.Hardware.Camera2;
 using Android.Content;
 using Android.Runtime;
-using Android.Provider;
 using Microsoft.Maui.Storage;
-using Java.Util;
-using Android.Graphics;
 
 namespace DalnoRia.Platforms.Android;
 
