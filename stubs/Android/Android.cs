@@ -2,6 +2,11 @@
 namespace Android.App
 {
     [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ApplicationAttribute : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
     public sealed class ActivityAttribute : Attribute
     {
         public string Theme { get; set; }
@@ -15,8 +20,21 @@ namespace Android.App
         Ok = -1
     }
 
+    public class Application : Java.Lang.Object
+    {
+        protected Application(IntPtr javaReference, Runtime.JniHandleOwnership transfer)
+        {
+        }
+
+        public virtual void OnCreate()
+        {
+        }
+    }
+
     public class Activity : Java.Lang.Object
     {
+        internal void Create() => OnCreate(null);
+
         protected virtual void OnCreate(OS.Bundle savedInstanceState)
         {
         }
@@ -61,6 +79,11 @@ namespace Android.Runtime
     public sealed class GeneratedEnumAttribute : Attribute
     {
     }
+
+    public enum JniHandleOwnership
+    {
+        DoNotTransfer = 0
+    }
 }
 
 namespace Android.Net
@@ -91,11 +114,37 @@ namespace Android.Webkit
         }
     }
 
+    public class WebViewClient : Java.Lang.Object
+    {
+        public virtual void OnPageStarted(WebView view, string url)
+        {
+        }
+
+        public virtual void OnPageFinished(WebView view, string url)
+        {
+        }
+    }
+
+    // A renderer, not rebuilt: it fetches nothing, and reports a load's start at once and its end
+    // once the main thread is free, as a real one would.
     public class WebView : Java.Lang.Object
     {
-        WebChromeClient chromeClient;
+        WebViewClient client;
 
-        public void SetWebChromeClient(WebChromeClient client) => chromeClient = client;
+        public string Url { get; private set; }
+
+        public WebChromeClient WebChromeClient { get; private set; }
+
+        public void SetWebChromeClient(WebChromeClient client) => WebChromeClient = client;
+
+        public void SetWebViewClient(WebViewClient client) => this.client = client;
+
+        public void LoadUrl(string url)
+        {
+            Url = url;
+            client?.OnPageStarted(this, url);
+            App.Phone.Post(() => client?.OnPageFinished(this, url));
+        }
     }
 }
 

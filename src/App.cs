@@ -1,0 +1,6 @@
+namespace DalnoRia;
+
+public class App : Application
+{
+    protected override Window CreateWindow(IActivationState activationState) => new Window(new MenuPage());
+}
