@@ -35,6 +35,8 @@ namespace Android.App
     {
         internal void Create() => OnCreate(null);
 
+        internal void DeliverResult(int requestCode, Result resultCode) => OnActivityResult(requestCode, resultCode, null);
+
         protected virtual void OnCreate(OS.Bundle savedInstanceState)
         {
         }
@@ -145,6 +147,24 @@ namespace Android.Webkit
             client?.OnPageStarted(this, url);
             App.Phone.Post(() => client?.OnPageFinished(this, url));
         }
+
+        /// <summary>
+        /// The user presses the page's file input.
+        /// </summary>
+        public FileInputCallback PressFileInput()
+        {
+            var callback = new FileInputCallback();
+            WebChromeClient?.OnShowFileChooser(this, callback, null);
+            return callback;
+        }
+    }
+
+    // The phone's own answer to a file input: it records what it receives.
+    public class FileInputCallback : Java.Lang.Object, IValueCallback
+    {
+        public List<Java.Lang.Object> Received { get; } = [];
+
+        public void OnReceiveValue(Java.Lang.Object value) => Received.Add(value);
     }
 }
 

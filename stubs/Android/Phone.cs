@@ -1,5 +1,6 @@
 // Stand-in for the phone's side of Android: it launches the app as Android does, runs the app's main
-// thread, and holds the device state that the other stand-ins read (the network).
+// thread, delivers activity results, and holds the device state that the other stand-ins read: the
+// network, and the user who answers dialogs, the camera and the gallery.
 using System.Collections.Concurrent;
 using System.Reflection;
 
@@ -10,6 +11,8 @@ public static class Phone
     static readonly MainThread mainThread = new();
 
     public static bool Online { get; set; } = true;
+
+    public static TextReader User { get; set; } = Console.In;
 
     public static Activity CurrentActivity { get; private set; }
 
@@ -40,6 +43,12 @@ public static class Phone
     }
 
     public static void Post(Action action) => mainThread.Post(_ => action(), null);
+
+    /// <summary>
+    /// An activity started for a result has finished: the current activity gets its result.
+    /// </summary>
+    public static void FinishActivity(int requestCode, Result resultCode) =>
+        Post(() => CurrentActivity.DeliverResult(requestCode, resultCode));
 
     sealed class MainThread : SynchronizationContext
     {

@@ -1,5 +1,6 @@
 // The stand-in phone: launches the app as Android does and prints what its screen shows, then passes
-// in the user's lines: a menu entry's title taps that row, "offline" and "online" switch the network.
+// in the user's lines: a menu entry's title taps that row, "offline" and "online" switch the network,
+// "upload" presses the web page's file input; the action sheet, camera and gallery read the next lines.
 using DalnoRia;
 using Phone = Android.App.Phone;
 
@@ -22,6 +23,17 @@ while (Console.ReadLine() is { } line)
         Phone.Online = line == "online";
         Console.WriteLine($"The phone is {line}.");
     }
+    else if (line == "upload" && ((NavigationPage)menu.Detail).CurrentPage is WebViewPage webViewPage)
+    {
+        Android.Webkit.FileInputCallback callback = null;
+        Phone.Run(() => callback = PlatformWebView(webViewPage).PressFileInput());
+        foreach (var value in callback.Received)
+        {
+            var files = (value as Java.Lang.ObjectArray)?.Items.Cast<Android.Net.Uri>();
+            Console.WriteLine("The file input got: " + (files == null ? "null"
+                : string.Join(", ", files.Select(uri => $"{uri} ({new FileInfo(uri.Path).Length} bytes)"))));
+        }
+    }
     else
     {
         Console.WriteLine($"There is no menu entry \"{line}\".");
@@ -34,10 +46,12 @@ void PrintScreen()
     Console.WriteLine($"Page: {page.Title}");
     if (page is WebViewPage webViewPage)
     {
-        var parts = ((Grid)webViewPage.Content).Children;
-        var webView = (Android.Webkit.WebView)parts.OfType<WebView>().Single().Handler.PlatformView;
-        Console.WriteLine($"  web view: {webView.Url}");
-        Console.WriteLine($"  spinner: {(parts.OfType<ActivityIndicator>().Single().IsVisible ? "shown" : "hidden")}");
+        Console.WriteLine($"  web view: {PlatformWebView(webViewPage).Url}");
+        var spinner = ((Grid)webViewPage.Content).Children.OfType<ActivityIndicator>().Single();
+        Console.WriteLine($"  spinner: {(spinner.IsVisible ? "shown" : "hidden")}");
     }
     Console.WriteLine($"  highlighted: {entries.FirstOrDefault(item => item.IsSelected)?.Title}");
 }
+
+Android.Webkit.WebView PlatformWebView(WebViewPage page) =>
+    (Android.Webkit.WebView)((Grid)page.Content).Children.OfType<WebView>().Single().Handler.PlatformView;

@@ -3,6 +3,7 @@
 // the pages and WebView their platform side. Pages draw nothing; WebView gets the Android web view.
 using Android.App;
 using Android.OS;
+using Microsoft.Maui.Controls.Internals;
 using Microsoft.Maui.Dispatching;
 using Microsoft.Maui.Handlers;
 using Microsoft.Maui.Platform;
@@ -43,7 +44,7 @@ public class MauiAppCompatActivity : Activity
     {
         base.OnCreate(savedInstanceState);
         var platformApplication = IPlatformApplication.Current;
-        var context = new MauiContext(platformApplication.Services);
+        var context = new MauiContext(new PlatformServices(platformApplication.Services));
         var window = (Window)platformApplication.Application.CreateWindow(new ActivationState(context));
         window.ToHandler(context);
         // As on a phone, the views of the shown pages are made once OnCreate has returned, and those
@@ -59,6 +60,31 @@ public class MauiAppCompatActivity : Activity
         {
             ((Element)element).ToHandler(context);
         }
+    }
+}
+
+// The app's services, and the system dialog that shows an action sheet.
+sealed class PlatformServices(IServiceProvider services) : IKeyedServiceProvider
+{
+    public object GetService(Type serviceType) => services.GetService(serviceType);
+
+    public object GetKeyedService(Type serviceType, object serviceKey) =>
+        serviceKey is "Microsoft.Maui.Controls.DisplayActionSheet"
+            ? new Func<Page, ActionSheetArguments, Task<string>>(ShowActionSheet)
+            : ((IKeyedServiceProvider)services).GetKeyedService(serviceType, serviceKey);
+
+    public object GetRequiredKeyedService(Type serviceType, object serviceKey) =>
+        GetKeyedService(serviceType, serviceKey) ?? throw new InvalidOperationException($"No {serviceType} for {serviceKey}.");
+
+    // Shows the sheet's title and buttons; the user's answer is the button pressed.
+    static Task<string> ShowActionSheet(Page page, ActionSheetArguments sheet)
+    {
+        Console.WriteLine(sheet.Title);
+        foreach (var button in sheet.Buttons.Append(sheet.Cancel))
+        {
+            Console.WriteLine($"  [{button}]");
+        }
+        return Task.FromResult(Phone.User.ReadLine());
     }
 }
 

@@ -85,8 +85,7 @@ public class CustomWebChromeClient : WebChromeClient
 
                 using var sourceStream = await photo.OpenReadAsync();
 
-                // OpenWrite does not truncate, so a shorter image leaves old bytes at the end.
-                using var localFileStream = System.IO.File.OpenWrite(clipDataFile.Path);
+                using var localFileStream = System.IO.File.Create(clipDataFile.Path);
 
                 await sourceStream.CopyToAsync(localFileStream);
 
