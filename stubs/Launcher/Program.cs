@@ -34,6 +34,10 @@ while (Console.ReadLine() is { } line)
                 : string.Join(", ", files.Select(uri => $"{uri} ({new FileInfo(uri.Path).Length} bytes)"))));
         }
     }
+    else if (line == "upload")
+    {
+        Console.WriteLine("This page has no file input.");
+    }
     else
     {
         Console.WriteLine($"There is no menu entry \"{line}\".");
