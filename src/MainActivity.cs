@@ -39,8 +39,8 @@ public class MainActivity : MauiAppCompatActivity
 
 
     /// <summary>
-    /// Both request codes are handled the same way: isCancel answers null, otherwise imageUri is
-    /// returned; any other code is ignored.
+    /// Both request codes are handled the same way: isCancel or a result other than Ok answers null,
+    /// otherwise imageUri is returned; any other code is ignored.
     /// </summary>
     protected override void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent intent)
     {
@@ -48,7 +48,7 @@ public class MainActivity : MauiAppCompatActivity
         {
             // Answering null lets the page start another upload; the flag is cleared so the next
             // result is not taken as a cancel.
-            if (isCancel)
+            if (isCancel || resultCode != Result.Ok)
             {
                 if (mUploadCallbackAboveL != null)
                 {
@@ -86,7 +86,7 @@ public class MainActivity : MauiAppCompatActivity
         }
         else if (requestCode == FILECHOOSER_RESULTCODE)
         {
-            if (isCancel)
+            if (isCancel || resultCode != Result.Ok)
             {
                 if (mUploadCallbackAboveL != null)
                 {

@@ -12,9 +12,10 @@ public abstract class AppTest
 {
     protected MenuPage Menu { get; private set; }
 
-    protected void Launch(bool online = true)
+    protected void Launch(bool online = true, bool camera = true)
     {
         Phone.Online = online;
+        Phone.HasCamera = camera;
         Phone.Launch();
         Menu = (MenuPage)Application.Current.Windows[0].Page;
     }

@@ -60,5 +60,30 @@ public class UploadTests : AppTest
 
         Assert.Null(Assert.Single(Upload("Cancel\n").Received));
         Assert.Null(Assert.Single(Upload("Take Photo\n\n").Received));
+
+        // A canceled result hands null, not the last photo, even when the picker's task did not say so.
+        Upload($"Take Photo\n{Picture("last.jpg", 100)}\n");
+        var callback = new FileInputCallback();
+        MainActivity.mUploadCallbackAboveL = callback;
+        Phone.Run(() => Phone.FinishActivity(MainActivity.PHOTO_REQUEST, Android.App.Result.Canceled));
+        Assert.Null(Assert.Single(callback.Received));
+    }
+
+    [Fact]
+    public void APickThatFailsHandsNull()
+    {
+        Launch();
+
+        Assert.Null(Assert.Single(Upload($"Choose File\n{Path.Combine(Path.GetTempPath(), "no-such-picture.jpg")}\n").Received));
+    }
+
+    [Fact]
+    public void WithoutACameraTakePhotoHandsNullAndChooseFileStillWorks()
+    {
+        Launch(camera: false);
+        var shot = Picture("shot.png", 5000);
+
+        Assert.Null(Assert.Single(Upload("Take Photo\n").Received));
+        Assert.Equal(File.ReadAllBytes(shot), File.ReadAllBytes(SingleFile(Upload($"Choose File\n{shot}\n")).Path));
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the phone's side of Android: it launches the app as Android does, runs the app's main
 // thread, delivers activity results, and holds the device state that the other stand-ins read: the
-// network, and the user who answers dialogs, the camera and the gallery.
+// network, the camera, and the user who answers dialogs, the camera and the gallery.
 using System.Collections.Concurrent;
 using System.Reflection;
 
@@ -11,6 +11,8 @@ public static class Phone
     static readonly MainThread mainThread = new();
 
     public static bool Online { get; set; } = true;
+
+    public static bool HasCamera { get; set; } = true;
 
     public static TextReader User { get; set; } = Console.In;
 

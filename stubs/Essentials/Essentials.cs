@@ -39,7 +39,7 @@ namespace Microsoft.Maui.Media
     {
         public static MediaPicker Default { get; } = new();
 
-        public bool IsCaptureSupported => true;
+        public bool IsCaptureSupported => Phone.HasCamera;
 
         public Task<FileResult> CapturePhotoAsync() => Pick(11003);
 

@@ -51,51 +51,71 @@ public class CustomWebChromeClient : WebChromeClient
 
     async void ShowMediaPicker(string action)
     {
-        // Both choices, even picking an existing photo, are gated on capture support; without it
-        // nothing is recorded.
-        if (Microsoft.Maui.Media.MediaPicker.Default.IsCaptureSupported)
+        // Only taking a photo needs capture support; without it the callback is answered null.
+        if (action == CHOOSE_FILE || Microsoft.Maui.Media.MediaPicker.Default.IsCaptureSupported)
         {
             var imageStorageDir = FileSystem.Current.CacheDirectory;
             FileResult photo = null;
 
-            switch (action)
+            try
             {
-                case TAKE_PHOTO:
-                    photo = await Microsoft.Maui.Media.MediaPicker.Default.CapturePhotoAsync();
-                    break;
-                case CHOOSE_FILE:
-                    photo = await Microsoft.Maui.Media.MediaPicker.Default.PickPhotoAsync();
-                    break;
-            }
-            if (photo != null)
-            {
-                MainActivity.isCancel = false;
-                if (action == TAKE_PHOTO)
+                switch (action)
                 {
-                    // Captured photos always overwrite the same cache name, so only the latest
-                    // capture is kept there.
-                    photo.FileName = "Photo.jpg";
+                    case TAKE_PHOTO:
+                        photo = await Microsoft.Maui.Media.MediaPicker.Default.CapturePhotoAsync();
+                        break;
+                    case CHOOSE_FILE:
+                        photo = await Microsoft.Maui.Media.MediaPicker.Default.PickPhotoAsync();
+                        break;
                 }
+                if (photo != null)
+                {
+                    MainActivity.isCancel = false;
+                    if (action == TAKE_PHOTO)
+                    {
+                        // Captured photos always overwrite the same cache name, so only the latest
+                        // capture is kept there.
+                        photo.FileName = "Photo.jpg";
+                    }
 
-                var clipDataFile = new Java.IO.File(imageStorageDir + Java.IO.File.Separator + photo.FileName);
+                    var clipDataFile = new Java.IO.File(imageStorageDir + Java.IO.File.Separator + photo.FileName);
 
-                // The URI is recorded before the copy finishes, so it may point to a partly
-                // written file for a moment.
-                MainActivity.imageUri = global::Android.Net.Uri.FromFile(clipDataFile);
+                    // The URI is recorded before the copy finishes, so it may point to a partly
+                    // written file for a moment.
+                    MainActivity.imageUri = global::Android.Net.Uri.FromFile(clipDataFile);
 
-                using var sourceStream = await photo.OpenReadAsync();
+                    using var sourceStream = await photo.OpenReadAsync();
 
-                using var localFileStream = System.IO.File.Create(clipDataFile.Path);
+                    using var localFileStream = System.IO.File.Create(clipDataFile.Path);
 
-                await sourceStream.CopyToAsync(localFileStream);
+                    await sourceStream.CopyToAsync(localFileStream);
 
+                }
+                else
+                {
+                    MainActivity.isCancel = true; 
+                }
             }
-            else
+            catch (Exception)
             {
-                MainActivity.isCancel = true; 
+                // A denied permission or a failing picker or copy answers null, so the page's file
+                // input is not left waiting.
+                if (MainActivity.mUploadCallbackAboveL != null)
+                {
+                    MainActivity.mUploadCallbackAboveL.OnReceiveValue(null);
+                }
+                MainActivity.mUploadCallbackAboveL = null;
             }
 
 
+        }
+        else
+        {
+            if (MainActivity.mUploadCallbackAboveL != null)
+            {
+                MainActivity.mUploadCallbackAboveL.OnReceiveValue(null);
+            }
+            MainActivity.mUploadCallbackAboveL = null;
         }
     }
 }
