@@ -41,9 +41,8 @@ public class MenuPage : FlyoutPage
             ItemTemplate = new DataTemplate(() =>
             {
                 var viewCell = new ViewCell();
-                // A horizontal StackLayout despite the name; the IsSelected binding colours the
-                // whole row.
-                var grid = new StackLayout
+                // The IsSelected binding colours the whole row.
+                var rowLayout = new StackLayout
                 {
                     Orientation = StackOrientation.Horizontal,
                     Padding = new Thickness(20, 0)
@@ -61,16 +60,16 @@ public class MenuPage : FlyoutPage
                 };
 
                 // Create a binding for the background color using IsSelected
-                grid.SetBinding(BackgroundColorProperty, new Binding("IsSelected", converter: new SelectedBackgroundConverter()));
+                rowLayout.SetBinding(BackgroundColorProperty, new Binding("IsSelected", converter: new SelectedBackgroundConverter()));
 
                 image.SetBinding(Image.SourceProperty, "IconSource");
                 label.SetBinding(Label.TextProperty, "Title");
                 label.SetBinding(Label.TextColorProperty, "TextColor");
 
-                grid.Children.Add(image);
-                grid.Children.Add(label);
+                rowLayout.Children.Add(image);
+                rowLayout.Children.Add(label);
 
-                viewCell.View = grid;
+                viewCell.View = rowLayout;
                 return viewCell;
             }),
         };
