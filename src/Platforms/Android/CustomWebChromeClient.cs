@@ -78,15 +78,15 @@ public class CustomWebChromeClient : WebChromeClient
                         photo.FileName = "Photo.jpg";
                     }
 
-                    var clipDataFile = new Java.IO.File(imageStorageDir + Java.IO.File.Separator + photo.FileName);
+                    var cacheFile = new Java.IO.File(imageStorageDir + Java.IO.File.Separator + photo.FileName);
 
                     // The URI is recorded before the copy finishes, so it may point to a partly
                     // written file for a moment.
-                    MainActivity.imageUri = global::Android.Net.Uri.FromFile(clipDataFile);
+                    MainActivity.imageUri = global::Android.Net.Uri.FromFile(cacheFile);
 
                     using var sourceStream = await photo.OpenReadAsync();
 
-                    using var localFileStream = System.IO.File.Create(clipDataFile.Path);
+                    using var localFileStream = System.IO.File.Create(cacheFile.Path);
 
                     await sourceStream.CopyToAsync(localFileStream);
 
