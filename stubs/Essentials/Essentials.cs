@@ -41,9 +41,9 @@ namespace Microsoft.Maui.Media
 
         public bool IsCaptureSupported => Phone.HasCamera;
 
-        public Task<FileResult> CapturePhotoAsync() => Pick(11003);
+        public Task<FileResult> CapturePhotoAsync() => Pick(DalnoRia.MainActivity.PHOTO_REQUEST);
 
-        public Task<FileResult> PickPhotoAsync() => Pick(11002);
+        public Task<FileResult> PickPhotoAsync() => Pick(DalnoRia.MainActivity.FILECHOOSER_RESULTCODE);
 
         static Task<FileResult> Pick(int requestCode)
         {
